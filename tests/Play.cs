@@ -1,0 +1,53 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+	/// <summary>
+	/// Starts the example's levels on a fresh engine, with the game's static values back at their
+	/// initial ones and a fresh temporary save folder, and plays typed commands.
+	/// </summary>
+	public class Play : IDisposable
+	{
+		public readonly string data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+		public readonly StringWriter output = new StringWriter();
+
+		public Play(string level = null)
+		{
+			Engine.Reset();
+			Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:9");
+			foreach (Type type in new[] { typeof(static_number), typeof(save) })
+			{
+				foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+					f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+				type.TypeInitializer?.Invoke(null, null);
+			}
+			UnityEngine.Random.seed = 1;
+			if (level != null) Example.Host.Start(data, level, output);
+			else Directory.CreateDirectory(data);
+			Application.dataPath = data;
+		}
+
+		/// <summary>Plays the commands, one a line; returns what they printed.</summary>
+		public string Run(string commands)
+		{
+			int start = output.GetStringBuilder().Length;
+			foreach (string line in commands.Split('\n')) Example.Host.Execute(line);
+			return output.ToString().Substring(start);
+		}
+
+		public static GameObject Find(string name) => GameObject.Find(name);
+		public static T Get<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
+
+		public void Dispose()
+		{
+			Engine.Reset();
+			Directory.Delete(data, true);
+		}
+	}
+}
