@@ -19,8 +19,15 @@ namespace Tests
 
 		public Play(string level = null)
 		{
-			Engine.Reset();
 			Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:9");
+			Directory.CreateDirectory(data);
+			Restart(level);
+		}
+
+		/// <summary>A new start of the program in the same save folder.</summary>
+		public void Restart(string level)
+		{
+			Engine.Reset();
 			foreach (Type type in new[] { typeof(static_number), typeof(save) })
 			{
 				foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
@@ -29,7 +36,6 @@ namespace Tests
 			}
 			UnityEngine.Random.seed = 1;
 			if (level != null) Example.Host.Start(data, level, output);
-			else Directory.CreateDirectory(data);
 			Application.dataPath = data;
 		}
 
