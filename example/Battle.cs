@@ -12,6 +12,12 @@ namespace Example
 	{
 		internal static void Build()
 		{
+			// The removal tool comes first, so its Update, which parks it every 11 frames, runs
+			// before the right click that moves it, and the physics step after sees it on the cell.
+			GameObject remover = Thing("remove_target", "Untagged", 0, -100, 0);
+			remover.AddComponent<@remove>();
+			Body(remover, false);
+			Box(remover, true, 0.5f);
 			GameObject camera = Thing("camera", "Untagged", 10, 12, -15);
 			camera.AddComponent<Camera>();
 			game_control control = Script<game_control>(camera);
@@ -34,10 +40,6 @@ namespace Example
 			player2.transform.SetParent(player.transform);
 			player2.AddComponent<Animator>();
 			Thing("targetcube", "Untagged", 0, -2, 0);
-			GameObject remover = Thing("remove_target", "Untagged", 0, -100, 0);
-			remover.AddComponent<@remove>();
-			Body(remover, false);
-			Box(remover, true, 0.5f);
 
 			// Templates. Enemies, units and blocks are 0.9 wide so neighbours on the grid do not touch.
 			GameObject teki = Thing("teki", "teki", 40, 50, 3);

@@ -867,12 +867,12 @@ public class game_control : MonoBehaviour
     /// <summary>
     /// This picks the cell one unit ahead of the player. Mode 0 uses the walking direction, with y
     /// rounded from just below the feet. Mode 1 uses the camera yaw and pitch, and a pitch offset
-    /// of 15 degrees matches the camera tilt. In mode 2 neither branch runs, so the last computed
-    /// target is kept.
+    /// of 15 degrees matches the camera tilt. Mode 2 moves with the same keys as mode 0 and uses
+    /// its rule.
     /// </summary>
     void targetcube_ichi()
     {
-        if (camera_mode == 0)
+        if (camera_mode == 0 || camera_mode == 2)
         {
             target_x = Mathf.RoundToInt(player_tr.position.x + 1f * Mathf.Cos(player_muki * Mathf.PI / 180));
             target_y = Mathf.RoundToInt(player_tr.position.y - 0.15f);
