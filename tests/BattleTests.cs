@@ -103,5 +103,95 @@ namespace Tests
 				}
 			}
 		}
+	
+		// Points the player along +x or +z, standing on the cell below the one given.
+		static void Stand(Play play, string key, float x, float y, float z)
+		{
+			play.Run("frames 31\nhold " + key + " 1");
+			Player.position = new Vector3(x, y, z);
+			Player.GetComponent<Rigidbody>().velocity = Vector3.zero;
+			play.Run("frames 2");
+		}
+
+		[Fact]
+		public void WallsGoOnFreeSupportedCellsForAGrowingCost()
+		{
+			using Play play = Battle(-1);
+			play.Run("lmb");
+			Assert.Equal((9990, 1, 1), (static_number.sikin, static_number.kabe_kazu_1, Cells[4, 1, 3]));
+			Assert.Equal((101, new Vector3(4, 1, 3)), (Named("kabe(Clone)")[0].GetComponent<kabe_control>().kabe_shurui, Named("kabe(Clone)")[0].transform.position));
+			Assert.Contains("audio3: power11", Engine.TakeSounds());
+			play.Run("frames 31\nlmb");
+			Assert.Equal((9990, 1), (static_number.sikin, Named("kabe(Clone)").Length));
+			Assert.Contains("audio3: cursor20", Engine.TakeSounds());
+
+			play.Run("click kabe_ichiran_hyouji\nclick kabe_5");
+			Stand(play, "d", 4, 2.1f, 3);
+			play.Run("lmb");
+			Assert.Equal((0, 9990), (Cells[5, 2, 3], static_number.sikin));
+			Stand(play, "w", 5, 1, 2);
+			play.Run("lmb");
+			Stand(play, "d", 4, 2.1f, 3);
+			play.Run("lmb");
+			Assert.Equal((1, 1, 9990 - 500 - 625), (Cells[5, 1, 3], Cells[5, 2, 3], static_number.sikin));
+			Assert.Contains("コスト:781", Window);
+
+			Stand(play, "d", 18, 1, 3);
+			static_number.sikin = 780;
+			Engine.TakeSounds();
+			play.Run("lmb");
+			Assert.Equal((0, 780), (Cells[19, 1, 3], static_number.sikin));
+			Assert.Contains("audio3: cursor20", Engine.TakeSounds());
+			Stand(play, "d", 19, 1, 3);
+			play.Run("click kabe_1\nlmb");
+			Assert.Equal((3, 780), (Named("kabe(Clone)").Length, static_number.sikin));
+		}
+
+		[Fact]
+		public void SoldierPlacementPausesThePlayerForTheSummon()
+		{
+			using Play play = Battle(-1);
+			play.Run("click tama_ichiran_hyouji\nclick one_way\nlmb");
+			mikata_control soldier = Play.Get<mikata_control>("mikata(Clone)");
+			Assert.Equal((1, 9900, 1), (soldier.mikata_shurui, static_number.sikin, static_number.mikata_kazu_1));
+			Assert.Equal(1, Play.Get<Animator>("player2").GetInteger("shoukan"));
+			Assert.Contains("コスト:104", Window);
+			Vector3 before = Player.position;
+			play.Run("hold w 10\nlmb");
+			Assert.Equal((before, 1), (Player.position, Named("mikata(Clone)").Length));
+			play.Run("frames 20");
+			Assert.Equal(0, Play.Get<Animator>("player2").GetInteger("shoukan"));
+			play.Run("frames 30");
+			Assert.Equal(new Vector3(4, 0.95f, 3).ToString(), soldier.transform.position.ToString());
+			Stand(play, "w", 6, 1, 2);
+			play.Run("lmb");
+			Assert.Equal((2, 9900 - 104), (Named("mikata(Clone)").Length, static_number.sikin));
+		}
+
+		[Fact]
+		public void RightClickRemovesWithARefundOnlyInTutorialAndEditor()
+		{
+			using (Play play = Battle(-1))
+			{
+				play.Run("lmb\nframes 31\nclick tama_ichiran_hyouji\nclick rensha");
+				Stand(play, "w", 6, 1, 2);
+				play.Run("lmb\nframes 31");
+				Engine.TakeSounds();
+				play.Run("rmb\nframes 1");
+				Assert.Empty(Named("mikata(Clone)"));
+				Assert.Equal((0, 9990), (static_number.mikata_kazu_5, static_number.sikin));
+				Assert.Contains("audio3: power00", Engine.TakeSounds());
+				Stand(play, "d", 3, 1, 3);
+				play.Run("rmb\nframes 1");
+				Assert.Empty(Named("kabe(Clone)"));
+				Assert.Equal((0, 10000, 0), (static_number.kabe_kazu_1, static_number.sikin, Cells[4, 1, 3]));
+			}
+			using (Play play = Battle(1, 3000, walls: new[] { (101, 4, 1, 3) }))
+			{
+				play.Run("rmb\nframes 1");
+				Assert.Empty(Named("kabe(Clone)"));
+				Assert.Equal((1, 6000, 0), (static_number.kabe_kazu_1, static_number.sikin, Cells[4, 1, 3]));
+			}
+		}
 	}
 }

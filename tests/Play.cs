@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -17,6 +18,10 @@ namespace Tests
 		public readonly string data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		public readonly StringWriter output = new StringWriter();
 
+		// The game's static values as the program starts with them.
+		static readonly (FieldInfo, object)[] initial = typeof(static_number).GetFields(BindingFlags.Static | BindingFlags.Public)
+			.Select(f => (f, f.GetValue(null))).ToArray();
+
 		public Play(string level = null)
 		{
 			Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:9");
@@ -28,12 +33,7 @@ namespace Tests
 		public void Restart(string level)
 		{
 			Engine.Reset();
-			foreach (Type type in new[] { typeof(static_number), typeof(save) })
-			{
-				foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-					f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-				type.TypeInitializer?.Invoke(null, null);
-			}
+			foreach ((FieldInfo field, object value) in initial) field.SetValue(null, value);
 			UnityEngine.Random.seed = 1;
 			if (level != null) Example.Host.Start(data, level, output);
 			Application.dataPath = data;
