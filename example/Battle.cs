@@ -25,12 +25,12 @@ namespace Example
 			Script<Findgameobject>(camera);
 
 			// The field: floor top at y 0.5, goal across the end near x 0, ceiling above y 5.5,
-			// side walls beside z 1 and z 5.
-			Field("yuka", "yuka", 12, 0, 3, 30, 1, 7);
+			// side walls beside z 1 and z 5; thick, so that a crowd pushed against them stays in.
+			Field("yuka", "yuka", 12, -4.5f, 3, 30, 10, 27);
 			Field("goal", "goal", -0.5f, 3, 3, 1, 6, 6);
-			Field("tenjou", "shougai_ue", 12, 6, 3, 30, 1, 7);
-			Field("hidari", "shougai_hidari", 12, 3, 0, 30, 5, 1);
-			Field("migi", "shougai_migi", 12, 3, 6, 30, 5, 1);
+			Field("tenjou", "shougai_ue", 12, 10.5f, 3, 30, 10, 27);
+			Field("hidari", "shougai_hidari", 12, 3, -4.5f, 30, 5, 10);
+			Field("migi", "shougai_migi", 12, 3, 10.5f, 30, 5, 10);
 
 			GameObject player = Thing("player", "Player", 3, 1, 3);
 			Script<player_control>(player);

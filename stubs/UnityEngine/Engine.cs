@@ -118,6 +118,8 @@ namespace UnityEngine
 				{
 					c.destroyed = true;
 					c.gameObject.components.Remove(c);
+					c.gameObject.colliders.Remove(c as Collider);
+					if (c == c.gameObject.body) c.gameObject.body = null;
 				}
 			}
 			objects.RemoveAll(o => o.destroyed);

@@ -51,6 +51,8 @@ namespace UnityEngine
 	{
 		public string tag = "Untagged";
 		internal readonly List<Component> components = new List<Component>();
+		internal Rigidbody body;
+		internal readonly List<Collider> colliders = new List<Collider>();
 		public Transform transform { get; }
 
 		public GameObject(string name) : this(name, false) { }
@@ -75,6 +77,8 @@ namespace UnityEngine
 		{
 			c.gameObject = this;
 			components.Add(c);
+			if (c is Rigidbody r && body is null) body = r;
+			if (c is Collider collider) colliders.Add(collider);
 			if (c is MonoBehaviour mb) Engine.Register(mb);
 		}
 

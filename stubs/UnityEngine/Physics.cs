@@ -56,13 +56,15 @@ namespace UnityEngine
 		const float Gravity = -9.81f, Epsilon = 1e-5f;
 		static HashSet<long> touching = new HashSet<long>();
 
+		static readonly Dictionary<long, List<Box>> grid = new Dictionary<long, List<Box>>();
+
 		sealed class Box
 		{
 			public Collider collider;
 			public Rigidbody body;
-			public Vector3 centre, half;
-			public float Min(int axis) => Get(centre, axis) - Get(half, axis);
-			public float Max(int axis) => Get(centre, axis) + Get(half, axis);
+			public readonly float[] lo = new float[3], hi = new float[3];
+			public float Centre(int axis) => (lo[axis] + hi[axis]) / 2;
+			public bool Large => hi[0] - lo[0] > 4 || hi[1] - lo[1] > 4 || hi[2] - lo[2] > 4;
 		}
 
 		static float Get(Vector3 v, int axis) => axis == 0 ? v.x : axis == 1 ? v.y : v.z;
@@ -75,43 +77,71 @@ namespace UnityEngine
 			List<GameObject> live = Engine.objects.Where(o => !o.destroyed).ToList();
 			foreach (GameObject o in live)
 			{
-				Rigidbody body = o.rigidbody;
-				if (body == null) continue;
+				Rigidbody body = o.body;
+				if (body is null) continue;
 				if (body.useGravity) body.velocity.y += Gravity * dt;
 				o.transform.position += body.velocity * dt;
 			}
 
 			List<Box> boxes = new List<Box>();
 			foreach (GameObject o in live)
-				foreach (Collider c in o.GetComponents<Collider>())
+				foreach (Collider c in o.colliders)
 				{
-					Vector3 s = Vector3.Scale(o.transform.lossyScale, c.size);
-					boxes.Add(new Box { collider = c, body = o.rigidbody, centre = o.transform.position, half = new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)) / 2 });
-				}
-			boxes.Sort((a, b) => a.Min(0).CompareTo(b.Min(0)));
-
-			HashSet<long> now = new HashSet<long>();
-			List<(Box, Box)> begun = new List<(Box, Box)>();
-			for (int i = 0; i < boxes.Count; i++)
-				for (int j = i + 1; j < boxes.Count && boxes[j].Min(0) < boxes[i].Max(0); j++)
-				{
-					Box a = boxes[i], b = boxes[j];
-					if (a.body == null && b.body == null || a.collider.gameObject == b.collider.gameObject) continue;
-					float[] overlap = new float[3];
-					bool overlapping = true;
-					for (int axis = 0; axis < 3 && overlapping; axis++)
+					Vector3 s = Vector3.Scale(o.transform.lossyScale, c.size), p = o.transform.position;
+					Box box = new Box { collider = c, body = o.body };
+					for (int axis = 0; axis < 3; axis++)
 					{
-						overlap[axis] = Math.Min(a.Max(axis), b.Max(axis)) - Math.Max(a.Min(axis), b.Min(axis));
-						overlapping = overlap[axis] > Epsilon;
+						box.lo[axis] = Get(p, axis) - Math.Abs(Get(s, axis)) / 2;
+						box.hi[axis] = Get(p, axis) + Math.Abs(Get(s, axis)) / 2;
 					}
-					if (!overlapping) continue;
-					long key = ((long)Math.Min(a.collider.id, b.collider.id) << 32) | (uint)Math.Max(a.collider.id, b.collider.id);
-					now.Add(key);
-					// An object's first step only records what it already overlaps.
-					if (!touching.Contains(key) && a.collider.seen && b.collider.seen) begun.Add((a, b));
-					if (!a.collider.isTrigger && !b.collider.isTrigger) PushApart(a, b, overlap);
+					boxes.Add(box);
 				}
+
+			// Small boxes go into a grid of unit cells and a pair is tested in the one cell that holds
+			// the low corner of both; the few large ones (the field, big blasts) meet every box.
+			HashSet<long> now = new HashSet<long>();
+			List<(Box, Box)> begun = new List<(Box, Box)>(), solid = new List<(Box, Box)>();
+			void Test(Box a, Box b)
+			{
+				for (int axis = 0; axis < 3; axis++)
+					if (Math.Min(a.hi[axis], b.hi[axis]) - Math.Max(a.lo[axis], b.lo[axis]) <= Epsilon) return;
+				if (a.body is null && b.body is null || ReferenceEquals(a.collider.gameObject, b.collider.gameObject)) return;
+				long key = ((long)Math.Min(a.collider.id, b.collider.id) << 32) | (uint)Math.Max(a.collider.id, b.collider.id);
+				now.Add(key);
+				// An object's first step only records what it already overlaps.
+				if (!touching.Contains(key) && a.collider.seen && b.collider.seen) begun.Add((a, b));
+				if (!a.collider.isTrigger && !b.collider.isTrigger) solid.Add((a, b));
+			}
+			static int Cell(float f) => (int)Math.Floor(f);
+			static long Key(int x, int y, int z) => ((long)(x & 0x1FFFFF) << 42) | ((long)(y & 0x1FFFFF) << 21) | (uint)(z & 0x1FFFFF);
+			foreach (List<Box> list in grid.Values) list.Clear();
+			List<Box> large = new List<Box>();
+			foreach (Box b in boxes)
+			{
+				if (b.Large) { large.Add(b); continue; }
+				for (int x = Cell(b.lo[0]); x <= Cell(b.hi[0]); x++)
+					for (int y = Cell(b.lo[1]); y <= Cell(b.hi[1]); y++)
+						for (int z = Cell(b.lo[2]); z <= Cell(b.hi[2]); z++)
+						{
+							long key = Key(x, y, z);
+							if (!grid.TryGetValue(key, out List<Box> list)) grid[key] = list = new List<Box>();
+							list.Add(b);
+						}
+			}
+			foreach (var cell in grid)
+				for (int i = 0; i < cell.Value.Count; i++)
+					for (int j = i + 1; j < cell.Value.Count; j++)
+					{
+						Box a = cell.Value[i], b = cell.Value[j];
+						if (cell.Key == Key(Cell(Math.Max(a.lo[0], b.lo[0])), Cell(Math.Max(a.lo[1], b.lo[1])), Cell(Math.Max(a.lo[2], b.lo[2])))) Test(a, b);
+					}
+			for (int i = 0; i < large.Count; i++)
+				foreach (Box b in boxes)
+					if (!b.Large || large.IndexOf(b) > i) Test(large[i], b);
+			if (grid.Count > 100000) grid.Clear();
 			foreach (Box box in boxes) box.collider.seen = true;
+			// Pairs of bodies first, then bodies against what has none, so that fixed things hold.
+			foreach ((Box a, Box b) in solid.OrderBy(p => p.Item1.body is null || p.Item2.body is null)) PushApart(a, b);
 			touching = now;
 
 			foreach ((Box a, Box b) in begun)
@@ -136,16 +166,21 @@ namespace UnityEngine
 
 		// Along the axis of least overlap (up first on a tie); bodies move out, half each when both
 		// have one, and lose their velocity along that axis.
-		static void PushApart(Box a, Box b, float[] overlap)
+		static void PushApart(Box a, Box b)
 		{
+			float[] overlap = new float[3];
+			for (int i = 0; i < 3; i++)
+				if ((overlap[i] = Math.Min(a.hi[i], b.hi[i]) - Math.Max(a.lo[i], b.lo[i])) <= Epsilon) return;
 			int axis = overlap[1] <= overlap[0] && overlap[1] <= overlap[2] ? 1 : overlap[0] <= overlap[2] ? 0 : 2;
-			float sign = Get(a.centre, axis) >= Get(b.centre, axis) ? 1 : -1;
-			float share = a.body != null && b.body != null ? 0.5f : 1f;
+			float sign = a.Centre(axis) >= b.Centre(axis) ? 1 : -1;
+			float share = !(a.body is null) && !(b.body is null) ? 0.5f : 1f;
 			foreach ((Box box, float direction) in new[] { (a, sign), (b, -sign) })
 			{
-				if (box.body == null) continue;
-				box.collider.transform.position += Along(axis, direction * share * overlap[axis]);
-				box.centre += Along(axis, direction * share * overlap[axis]);
+				if (box.body is null) continue;
+				float d = direction * share * overlap[axis];
+				box.collider.transform.position += Along(axis, d);
+				box.lo[axis] += d;
+				box.hi[axis] += d;
 				if (axis == 0) box.body.velocity.x = 0; else if (axis == 1) box.body.velocity.y = 0; else box.body.velocity.z = 0;
 			}
 		}
