@@ -78,6 +78,8 @@ namespace UnityEngine
 
 		public static void Step()
 		{
+			// Routines started during this frame resume on the next one.
+			var resumable = routines.ToList();
 			foreach (MonoBehaviour mb in behaviours.Where(b => !b.started).ToList())
 			{
 				if (mb.IsDead || mb.started) continue;
@@ -87,7 +89,7 @@ namespace UnityEngine
 			PhysicsWorld.Step(Time.deltaTime);
 			foreach (MonoBehaviour mb in behaviours.Where(b => b.started).ToList())
 				if (!mb.IsDead) Call(mb, "Update");
-			foreach (var r in routines.ToList())
+			foreach (var r in resumable)
 			{
 				routines.Remove(r);
 				if (r.owner.IsDead) continue;
