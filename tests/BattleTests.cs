@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -9,22 +8,6 @@ namespace Tests
 	public class BattleTests
 	{
 		// A battle in the given stage; the placement file holds the money, soldiers and walls given.
-		static Play Battle(int stage, int money = 10000, (int type, float x, float y, float z)[] soldiers = null, (int type, int x, int y, int z)[] walls = null)
-		{
-			Play play = new Play("battle");
-			using (BinaryWriter w = new BinaryWriter(File.Create(Path.Combine(play.data, "ichi"))))
-			{
-				w.Write(money);
-				w.Write(soldiers?.Length ?? 0);
-				foreach (var s in soldiers ?? new (int, float, float, float)[0]) { w.Write(s.type); w.Write((double)s.x); w.Write((double)s.y); w.Write((double)s.z); }
-				w.Write(walls?.Length ?? 0);
-				foreach (var k in walls ?? new (int, int, int, int)[0]) { w.Write(k.type); w.Write(k.x); w.Write(k.y); w.Write(k.z); }
-			}
-			static_number.stage = stage;
-			play.Run("frames 1");
-			return play;
-		}
-
 		static Transform Player => Play.Find("player").transform;
 		static GameObject[] Named(string name) => Engine.Objects.Where(o => o.name == name).ToArray();
 		static int[,,] Cells => Play.Get<game_control>("camera").kabejoukyou;
@@ -33,7 +16,7 @@ namespace Tests
 		[Fact]
 		public void PlayerMovesJumpsAndTheCameraSwitchesZoomsAndLooks()
 		{
-			using Play play = Battle(-1);
+			using Play play = Play.Battle(-1);
 			Animator anime = Play.Get<Animator>("player2");
 			foreach ((string keys, float dx, float dz) in new[] { ("d", 1f, 0f), ("w", 0f, 1f), ("a", -1f, 0f), ("s", 0f, -1f), ("w d", 1f, 1f) })
 			{
@@ -80,7 +63,7 @@ namespace Tests
 		[Fact]
 		public void SelectionButtonsDescribeTheirCurrentCostAndCataloguesShowOnePanel()
 		{
-			using Play play = Battle(-1);
+			using Play play = Play.Battle(-1);
 			string[] panels = { "tama_ichiran", "yuudou_ichiran", "bougyo_ichiran", "bakuha_ichiran", "kabe_ichiran" };
 			string[][] buttons = {
 				new[] { "one_way", "three_way", "five_way", "nine_way", "rensha" },
@@ -116,7 +99,7 @@ namespace Tests
 		[Fact]
 		public void WallsGoOnFreeSupportedCellsForAGrowingCost()
 		{
-			using Play play = Battle(-1);
+			using Play play = Play.Battle(-1);
 			play.Run("lmb");
 			Assert.Equal((9990, 1, 1), (static_number.sikin, static_number.kabe_kazu_1, Cells[4, 1, 3]));
 			Assert.Equal((101, new Vector3(4, 1, 3)), (Named("kabe(Clone)")[0].GetComponent<kabe_control>().kabe_shurui, Named("kabe(Clone)")[0].transform.position));
@@ -150,7 +133,7 @@ namespace Tests
 		[Fact]
 		public void SoldierPlacementPausesThePlayerForTheSummon()
 		{
-			using Play play = Battle(-1);
+			using Play play = Play.Battle(-1);
 			play.Run("click tama_ichiran_hyouji\nclick one_way\nlmb");
 			mikata_control soldier = Play.Get<mikata_control>("mikata(Clone)");
 			Assert.Equal((1, 9900, 1), (soldier.mikata_shurui, static_number.sikin, static_number.mikata_kazu_1));
@@ -171,7 +154,7 @@ namespace Tests
 		[Fact]
 		public void RightClickRemovesWithARefundOnlyInTutorialAndEditor()
 		{
-			using (Play play = Battle(-1))
+			using (Play play = Play.Battle(-1))
 			{
 				play.Run("lmb\nframes 31\nclick tama_ichiran_hyouji\nclick rensha");
 				Stand(play, "w", 6, 1, 2);
@@ -186,7 +169,7 @@ namespace Tests
 				Assert.Empty(Named("kabe(Clone)"));
 				Assert.Equal((0, 10000, 0), (static_number.kabe_kazu_1, static_number.sikin, Cells[4, 1, 3]));
 			}
-			using (Play play = Battle(1, 3000, walls: new[] { (101, 4, 1, 3) }))
+			using (Play play = Play.Battle(1, 3000, walls: new[] { (101, 4, 1, 3) }))
 			{
 				play.Run("rmb\nframes 1");
 				Assert.Empty(Named("kabe(Clone)"));

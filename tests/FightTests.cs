@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -11,16 +10,8 @@ namespace Tests
 		// The placement editor (stage -1, no enemies come) with one soldier of the type at (5, 1, 3).
 		static Play Editor(int soldierType = 0)
 		{
-			Play play = new Play("battle");
-			using (BinaryWriter w = new BinaryWriter(File.Create(Path.Combine(play.data, "ichi"))))
-			{
-				w.Write(10000);
-				w.Write(soldierType == 0 ? 0 : 1);
-				if (soldierType != 0) { w.Write(soldierType); w.Write(5.0); w.Write(1.0); w.Write(3.0); }
-				w.Write(0);
-			}
-			static_number.stage = -1;
-			play.Run("frames 2");
+			Play play = Play.Battle(-1, soldiers: soldierType == 0 ? null : new[] { (soldierType, 5.0, 1.0, 3.0) });
+			play.Run("frames 1");
 			return play;
 		}
 

@@ -47,6 +47,27 @@ namespace Tests
 			return output.ToString().Substring(start);
 		}
 
+		/// <summary>
+		/// The battle level in the stage given, its placement file holding the money, soldiers and walls
+		/// given; one frame run, so the level has started.
+		/// </summary>
+		public static Play Battle(int stage, int money = 10000, (int type, double x, double y, double z)[] soldiers = null, (int type, int x, int y, int z)[] walls = null, Play play = null)
+		{
+			if (play == null) play = new Play("battle");
+			else play.Restart("battle");
+			using (BinaryWriter w = new BinaryWriter(File.Create(Path.Combine(play.data, "ichi"))))
+			{
+				w.Write(money);
+				w.Write(soldiers?.Length ?? 0);
+				foreach (var s in soldiers ?? new (int, double, double, double)[0]) { w.Write(s.type); w.Write(s.x); w.Write(s.y); w.Write(s.z); }
+				w.Write(walls?.Length ?? 0);
+				foreach (var k in walls ?? new (int, int, int, int)[0]) { w.Write(k.type); w.Write(k.x); w.Write(k.y); w.Write(k.z); }
+			}
+			static_number.stage = stage;
+			play.Run("frames 1");
+			return play;
+		}
+
 		public static GameObject Find(string name) => GameObject.Find(name);
 		public static T Get<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
 

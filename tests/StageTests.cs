@@ -9,23 +9,6 @@ namespace Tests
 	/// <summary>The course of a battle: goal and defeat, stages, level mode, tutorial, placement editor.</summary>
 	public class StageTests
 	{
-		static Play Battle(int stage, int money = 10000, (int type, double x, double y, double z)[] soldiers = null, (int type, int x, int y, int z)[] walls = null, Play play = null)
-		{
-			if (play == null) play = new Play("battle");
-			else play.Restart("battle");
-			using (BinaryWriter w = new BinaryWriter(File.Create(Path.Combine(play.data, "ichi"))))
-			{
-				w.Write(money);
-				w.Write(soldiers?.Length ?? 0);
-				foreach (var s in soldiers ?? new (int, double, double, double)[0]) { w.Write(s.type); w.Write(s.x); w.Write(s.y); w.Write(s.z); }
-				w.Write(walls?.Length ?? 0);
-				foreach (var k in walls ?? new (int, int, int, int)[0]) { w.Write(k.type); w.Write(k.x); w.Write(k.y); w.Write(k.z); }
-			}
-			static_number.stage = stage;
-			play.Run("frames 1");
-			return play;
-		}
-
 		// Iron walls over every cell at x = 2, so no enemy reaches the goal.
 		static readonly (int, int, int, int)[] Rampart = Enumerable.Range(0, 25).Select(i => (105, 2, 1 + i / 5, 1 + i % 5)).ToArray();
 
@@ -43,7 +26,7 @@ namespace Tests
 		[Fact]
 		public void AnEnemyAtTheGoalCostsDefenceAndDefeatReturnsToIntermission()
 		{
-			using Play play = Battle(-1);
+			using Play play = Play.Battle(-1);
 			GameObject enemy = (GameObject)Object.Instantiate(Play.Find("teki"), new Vector3(3, 1, 1), Quaternion.identity);
 			(enemy.GetComponent<teki_control>().teki_shurui, enemy.GetComponent<teki_control>().idou_speed) = (1, 1);
 			play.Run("frames 200");
@@ -57,7 +40,7 @@ namespace Tests
 			Assert.DoesNotContain("level:", play.Run("frames 419"));
 			Assert.Contains("level: intermission", play.Run("frames 1"));
 
-			Battle(-1, play: play);
+			Play.Battle(-1, play: play);
 			static_number.player_hp = 0;
 			play.Run("frames 1");
 			Assert.Equal((-1, 0f), (static_number.shouri, Scale("player_hp2")));
@@ -69,7 +52,7 @@ namespace Tests
 		{
 			foreach (int stage in new[] { 1, 2, 3, 4, 5, 7, 6 })
 			{
-				using Play play = Battle(stage, walls: Rampart);
+				using Play play = Play.Battle(stage, walls: Rampart);
 				Play.Find("player").transform.position = new Vector3(0.9f, 1, 3);
 				Assert.Equal(0, Y("msgs"));
 				Assert.NotEmpty(Play.Get<Text>("message").text);
@@ -99,7 +82,7 @@ namespace Tests
 		[Fact]
 		public void LevelModeSendsRandomWavesAndWinsWhenTheKillGaugeEmpties()
 		{
-			using Play play = Battle(100, walls: Rampart);
+			using Play play = Play.Battle(100, walls: Rampart);
 			Assert.Equal("Level:100", Play.Get<Text>("level").text);
 			int kills = 0;
 			while (static_number.shouri == 0 && kills < 200)
@@ -117,7 +100,7 @@ namespace Tests
 		[Fact]
 		public void TutorialHelpAdvancesWithEnterAndEscapeLeaves()
 		{
-			using Play play = Battle(0);
+			using Play play = Play.Battle(0);
 			Text message = Play.Get<Text>("message");
 			string[] seen = Enumerable.Range(0, 17).Select(_ => { string shown = message.text; play.Run("key Return\nframes 1"); return shown; }).ToArray();
 			Assert.Equal(16, seen.Distinct().Count());
@@ -129,7 +112,7 @@ namespace Tests
 		[Fact]
 		public void PlacementEditorResetsMoneyWithBonusesAndSavesOnEscape()
 		{
-			using Play play = Battle(-1, 3000, new[] { (1, 5.0, 1.0, 3.0), (22, 6.0, 1.0, 3.0) }, new[] { (101, 4, 1, 3) });
+			using Play play = Play.Battle(-1, 3000, new[] { (1, 5.0, 1.0, 3.0), (22, 6.0, 1.0, 3.0) }, new[] { (101, 4, 1, 3) });
 			Assert.Equal((3000, 1, 1, 1), (static_number.sikin, static_number.mikata_kazu_1, static_number.mikata_kazu_22, static_number.kabe_kazu_1));
 			static_number.stage2c = static_number.stage6c = true;
 			play.Run("frames 1\nclick shokika");
@@ -151,7 +134,7 @@ namespace Tests
 		[Fact]
 		public void AStageLoadsTheSavedPlacementWithItsMoneyDoubled()
 		{
-			using Play play = Battle(1, 3000, new[] { (1, 5.0, 1.0, 3.0), (1, 5.0, 1.0, 4.0), (0, 9.0, 1.0, 3.0) }, new[] { (105, 4, 1, 3), (1, 4, 1, 4) });
+			using Play play = Play.Battle(1, 3000, new[] { (1, 5.0, 1.0, 3.0), (1, 5.0, 1.0, 4.0), (0, 9.0, 1.0, 3.0) }, new[] { (105, 4, 1, 3), (1, 4, 1, 4) });
 			Assert.Equal((6000, 3000, 2, 1), (static_number.sikin, static_number.sikin_b, static_number.mikata_kazu_1, static_number.kabe_kazu_5));
 			Assert.Equal(2, Engine.Objects.Count(o => o.name == "mikata(Clone)"));
 			Assert.Equal((1, 0), (Play.Get<game_control>("camera").kabejoukyou[4, 1, 3], Play.Get<game_control>("camera").kabejoukyou[4, 1, 4]));

@@ -42,13 +42,7 @@ namespace UnityEngine
 		// All objects go, the level's builder makes the new ones, then their Awakes run.
 		public static void LoadLevel(string name)
 		{
-			foreach (GameObject o in objects) o.destroyed = true;
-			objects.Clear();
-			behaviours.Clear();
-			routines.Clear();
-			pendingDestroy.Clear();
-			PhysicsWorld.Clear();
-			pendingLevel = null;
+			ClearScene();
 			Application.loadedLevelName = name;
 			deferredAwake = new List<MonoBehaviour>();
 			try { levels[name](); }
@@ -58,6 +52,17 @@ namespace UnityEngine
 				deferredAwake = null;
 				foreach (MonoBehaviour mb in awake) Call(mb, "Awake");
 			}
+		}
+
+		static void ClearScene()
+		{
+			foreach (GameObject o in objects) o.destroyed = true;
+			objects.Clear();
+			behaviours.Clear();
+			routines.Clear();
+			pendingDestroy.Clear();
+			PhysicsWorld.Clear();
+			pendingLevel = null;
 		}
 
 		internal static void Register(MonoBehaviour mb)
@@ -159,9 +164,6 @@ namespace UnityEngine
 			catch (TargetInvocationException e) { Report(mb, method, e.InnerException); }
 		}
 
-		public static bool HasMethod(MonoBehaviour mb, string method) =>
-			mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Any(x => x.Name == method);
-
 		static void Report(MonoBehaviour mb, string method, Exception e)
 		{
 			string line = e.GetType().Name + ": " + e.Message + "\n  at " + mb.GetType().Name + "." + method + " ()";
@@ -182,13 +184,7 @@ namespace UnityEngine
 		// For tests: a clean engine with nothing loaded.
 		public static void Reset()
 		{
-			foreach (GameObject o in objects) o.destroyed = true;
-			objects.Clear();
-			behaviours.Clear();
-			routines.Clear();
-			pendingDestroy.Clear();
-			PhysicsWorld.Clear();
-			pendingLevel = null;
+			ClearScene();
 			quitRequested = false;
 			sounds.Clear();
 			errors.Clear();
