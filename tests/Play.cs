@@ -32,6 +32,7 @@ namespace Tests
 		/// <summary>A new start of the program in the same save folder.</summary>
 		public void Restart(string level)
 		{
+			Assert.Empty(Engine.errors);
 			Engine.Reset();
 			foreach ((FieldInfo field, object value) in initial) field.SetValue(null, value);
 			UnityEngine.Random.seed = 1;
@@ -71,10 +72,13 @@ namespace Tests
 		public static GameObject Find(string name) => GameObject.Find(name);
 		public static T Get<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
 
+		/// <summary>Fails the test when a script threw while it played.</summary>
 		public void Dispose()
 		{
+			string[] errors = Engine.errors.ToArray();
 			Engine.Reset();
 			Directory.Delete(data, true);
+			Assert.Empty(errors);
 		}
 	}
 }

@@ -75,7 +75,6 @@ namespace Tests
 				save.sys_load();
 				Assert.True((bool)typeof(static_number).GetField("stage" + stage + "c").GetValue(null));
 				Assert.Contains("level: " + (stage == 6 ? "ending" : "intermission"), play.Run("frames 420"));
-				Assert.Empty(Engine.errors);
 			}
 		}
 
