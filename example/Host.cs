@@ -146,7 +146,7 @@ namespace Example
 				if (o.GetComponent<Image>() is Image image && image.sprite != null) parts.Add("sprite " + image.sprite.name);
 				if (o.renderer?.material != null) parts.Add("material " + o.renderer.material.name);
 				if (o.GetComponent<Animator>() is Animator animator && animator.values.Count > 0) parts.Add("animator " + string.Join(" ", animator.values.Select(v => v.Key + "=" + v.Value)));
-				foreach (AudioSource source in o.GetComponents<AudioSource>()) parts.Add("volume " + source.volume.ToString("0.###", CultureInfo.InvariantCulture));
+				foreach (AudioSource source in o.GetComponents<AudioSource>()) parts.Add("volume " + source.volume.ToString("0.###", CultureInfo.InvariantCulture) + (source.isPlaying ? " playing " + source.clip?.name : ""));
 				output.WriteLine(string.Join(" ", parts));
 			}
 			List<string> sounds = Engine.TakeSounds();
