@@ -62,13 +62,15 @@ namespace Example
 					else { button.Press(); Frames(1); }
 					break;
 				case "type":
-					InputField field = GameObject.Find(word[1]).GetComponent<InputField>();
+					InputField field = GameObject.Find(word[1])?.GetComponent<InputField>();
+					if (field == null) { output.WriteLine("no input field " + word[1]); break; }
 					field.text = word.Length > 2 ? word[2] : "";
 					field.onValueChange?.Invoke();
 					Frames(1);
 					break;
 				case "slide":
-					Slider slider = GameObject.Find(word[1]).GetComponent<Slider>();
+					Slider slider = GameObject.Find(word[1])?.GetComponent<Slider>();
+					if (slider == null) { output.WriteLine("no slider " + word[1]); break; }
 					slider.value = Number(word[2]);
 					slider.onValueChanged?.Invoke();
 					Frames(1);
