@@ -52,9 +52,19 @@ namespace Example
 		{
 			string[] word = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
 			if (word.Length == 0 || word[0].StartsWith("#")) return true;
+			try { Play(word); }
+			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
+			{
+				output.WriteLine("cannot read: " + line.Trim());
+			}
+			return word[0] != "quit" && !Engine.QuitRequested;
+		}
+
+		static void Play(string[] word)
+		{
 			switch (word[0])
 			{
-				case "quit": return false;
+				case "quit": break;
 				case "frames": Frames(int.Parse(word[1])); break;
 				case "click":
 					Button button = Engine.Objects.Select(o => o.GetComponent<Button>()).FirstOrDefault(b => b != null && b.handler == word[1] && OnScreen(b.transform));
@@ -89,7 +99,6 @@ namespace Example
 				case "show": Show(word.Length > 1 ? word[1] : ""); break;
 				default: output.WriteLine("unknown command: " + word[0]); break;
 			}
-			return !Engine.QuitRequested;
 		}
 
 		static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
