@@ -38,7 +38,6 @@ namespace UnityEngine
 		public Color(float r, float g, float b, float a = 1) { this.r = r; this.g = g; this.b = b; this.a = a; }
 		public static Color red => new Color(1, 0, 0);
 		public static Color black => new Color(0, 0, 0);
-		public override string ToString() => this.Equals(red) ? "red" : this.Equals(black) ? "black" : string.Format(CultureInfo.InvariantCulture, "rgba({0}, {1}, {2}, {3})", r, g, b, a);
 	}
 
 	public static class Mathf
