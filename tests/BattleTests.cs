@@ -152,6 +152,19 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ASoldierOnATakenCellIsWithdrawnAndAWallOnASoldierGoes()
+		{
+			using Play play = Play.Battle(-1);
+			play.Run("click tama_ichiran_hyouji\nclick one_way\nlmb\nframes 30\nlmb\nframes 30");
+			Assert.Equal((1, 9900), (Named("mikata(Clone)").Length, static_number.sikin));
+			play.Run("click kabe_ichiran_hyouji\nclick kabe_1\nlmb\nframes 1");
+			Assert.Equal((0, 0), (Named("kabe(Clone)").Length, Cells[4, 1, 3]));
+			Stand(play, "d", 3, 1, 3);
+			play.Run("lmb\nframes 1");
+			Assert.Equal((1, 1), (Named("kabe(Clone)").Length, Cells[4, 1, 3]));
+		}
+
+		[Fact]
 		public void RightClickRemovesWithARefundOnlyInTutorialAndEditor()
 		{
 			using (Play play = Play.Battle(-1))

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (not Unity itself): plain physics. A collider is an axis-aligned box
 // of the object's scale times its size; bodies move by their velocity each step, overlaps that begin
-// send OnTriggerEnter or OnCollisionEnter to both objects, and solid pairs are pushed apart.
+// send OnTriggerEnter or OnCollisionEnter to both objects, then solid pairs are pushed apart.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -108,9 +108,11 @@ namespace UnityEngine
 				if (a.body is null && b.body is null || ReferenceEquals(a.collider.gameObject, b.collider.gameObject)) return;
 				long key = ((long)Math.Min(a.collider.id, b.collider.id) << 32) | (uint)Math.Max(a.collider.id, b.collider.id);
 				now.Add(key);
-				// An object's first step only records what it already overlaps.
-				if (!touching.Contains(key) && a.collider.seen && b.collider.seen) begun.Add((a, b));
-				if (!a.collider.isTrigger && !b.collider.isTrigger) solid.Add((a, b));
+				// On an object's first step a trigger pair it already overlaps is only recorded; a solid
+				// pair begins touching at once.
+				bool isSolid = !a.collider.isTrigger && !b.collider.isTrigger;
+				if (!touching.Contains(key) && (isSolid || a.collider.seen && b.collider.seen)) begun.Add((a, b));
+				if (isSolid) solid.Add((a, b));
 			}
 			static int Cell(float f) => (int)Math.Floor(f);
 			static long Key(int x, int y, int z) => ((long)(x & 0x1FFFFF) << 42) | ((long)(y & 0x1FFFFF) << 21) | (uint)(z & 0x1FFFFF);
@@ -140,10 +142,9 @@ namespace UnityEngine
 					if (!b.Large || large.IndexOf(b) > i) Test(large[i], b);
 			if (grid.Count > 100000) grid.Clear();
 			foreach (Box box in boxes) box.collider.seen = true;
-			// Pairs of bodies first, then bodies against what has none, so that fixed things hold.
-			foreach ((Box a, Box b) in solid.OrderBy(p => p.Item1.body is null || p.Item2.body is null)) PushApart(a, b);
 			touching = now;
 
+			// Enter events go out before solid pairs are pushed apart, so a script sees the positions that met.
 			foreach ((Box a, Box b) in begun)
 			{
 				if (a.collider.isTrigger || b.collider.isTrigger)
@@ -157,6 +158,8 @@ namespace UnityEngine
 					Send(b.collider.gameObject, "OnCollisionEnter", new Collision { gameObject = a.collider.gameObject, collider = a.collider });
 				}
 			}
+			// Pairs of bodies first, then bodies against what has none, so that fixed things hold.
+			foreach ((Box a, Box b) in solid.OrderBy(p => p.Item1.body is null || p.Item2.body is null)) PushApart(a, b);
 		}
 
 		static void Send(GameObject target, string method, object argument)
