@@ -12,8 +12,7 @@ namespace Example
 	{
 		internal static void Build()
 		{
-			// The removal tool comes first, so its Update, which parks it every 11 frames, runs
-			// before the right click that moves it, and the physics step after sees it on the cell.
+			// The removal tool, parked below the field until a right click moves it onto a cell.
 			GameObject remover = Thing("remove_target", "Untagged", 0, -100, 0);
 			remover.AddComponent<@remove>();
 			Body(remover, false);

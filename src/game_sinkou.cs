@@ -4,7 +4,8 @@ using UnityEngine.UI;
 /// <summary>
 /// Per-frame battle driver on the camera object. Time is counted in frames (60 per second) and only
 /// advances while static_number.shouri is 0, so every scripted spawn and line of dialogue freezes
-/// once the battle is won or lost.
+/// once the battle is won or lost; a clock stopped on the first frame of a second steps once
+/// more, so that the second's spawns do not repeat every frame.
 /// </summary>
 public class game_sinkou : MonoBehaviour
 	{
@@ -352,7 +353,7 @@ public class game_sinkou : MonoBehaviour
 				}
 			}
 		/**//*エスケープキー*/
-		if (Input.GetKeyDown (KeyCode.Escape)) {
+		else if (Input.GetKeyDown (KeyCode.Escape)) {
 			if (static_number.stage == -1) {
 				modoru();
 				} else {
@@ -1409,7 +1410,7 @@ public class game_sinkou : MonoBehaviour
 				}
 			}
 		// Clock carry: frames roll into seconds at 60, and seconds roll into minutes at 60.
-		if (static_number.shouri == 0) {
+		if (static_number.shouri == 0 || timer_frame == 0) {
 			timer_frame++;
 			}
 		if (timer_frame >= 60) {

@@ -215,6 +215,7 @@ public class intermission_control : MonoBehaviour
 	// Update is called once per frame
 	void Update () {
 		if(story_on==1){
+			int serihu_step_mae=serihu_step;
 			// Each line of dialogue sits at a multiple of 100. Showing it adds 50 so it is not
 			// shown again, and the click handler below adds the other 50 to move to the next line;
 			// odd values in between do nothing.
@@ -298,9 +299,9 @@ public class intermission_control : MonoBehaviour
 					break;
 			}
 
-			// A click counts only while a line is waiting, at a value of 50 modulo 100, so a click
-			// on the same frame a line is shown cannot skip it.
-			if(serihu_step%100==50 && Input.GetMouseButtonDown(0)){
+			// A click counts only while a line was already waiting when the frame began, at a value
+			// of 50 modulo 100, so a click on the same frame a line is shown cannot skip it.
+			if(serihu_step_mae%100==50 && Input.GetMouseButtonDown(0)){
 				this_as[1].PlayOneShot(cursor15_a);
 				serihu_step+=50;
 			}
@@ -648,9 +649,10 @@ public class intermission_control : MonoBehaviour
 
 	IEnumerator uploadhighscore2(string username, int score){
 		// A name that would change under URL escaping is not uploaded, which keeps the name part
-		// of the leaderboard key readable when it is split on '@' again.
+		// of the leaderboard key readable when it is split on '@' again; the ranking is still
+		// downloaded.
 		if(username!=WWW.EscapeURL(username)){
-			
+			StartCoroutine("downloadranking");
 		}else{
 			// The entry is keyed as "name@id" so two players who share a display name stay
 			// separate on the board; the ranking is downloaded only after the upload has finished,

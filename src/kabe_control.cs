@@ -135,10 +135,11 @@ public class kabe_control : MonoBehaviour {
 		                       +Mathf.Pow(aite_tr.position.y-this_tr.position.y,2)
 		                       +Mathf.Pow(aite_tr.position.z-this_tr.position.z,2));
 
-		// A mikata object almost exactly at the wall's position removes it without touching the
-		// wall counts.
+		// A mikata object almost exactly at the wall's position removes it and its HP bar without
+		// touching the wall counts.
 		if(aite_ob.tag=="mikata"&&kyori<0.1f){
 			Findgameobject.camera_gamecontrol_sc.kabejoukyou[ichi_x,ichi_y,ichi_z]=0;
+			Destroy(HP_bar_ob);
 			Destroy(this.gameObject);
 		}
 	}//void OnCollisionEnter(Collision aite)

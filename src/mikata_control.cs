@@ -336,9 +336,9 @@ public class mikata_control : MonoBehaviour {
 		} else if (mikata_shurui == 33) {
 			tama_kari_ob.renderer.material = tama_33;
 		} else if (mikata_shurui == 34) {
-			tama_kari_ob.renderer.material = tama_33;
+			tama_kari_ob.renderer.material = tama_34;
 		} else if (mikata_shurui == 35) {
-			tama_kari_ob.renderer.material = tama_33;
+			tama_kari_ob.renderer.material = tama_35;
 		}
 	}
 	

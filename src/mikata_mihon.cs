@@ -316,9 +316,9 @@ public class mikata_mihon : MonoBehaviour {
 		}else if(mikata_shurui==33){
 			tama_kari_ob.renderer.material=tama_33;
 		}else if(mikata_shurui==34){
-			tama_kari_ob.renderer.material=tama_33;
+			tama_kari_ob.renderer.material=tama_34;
 		}else if(mikata_shurui==35){
-			tama_kari_ob.renderer.material=tama_33;
+			tama_kari_ob.renderer.material=tama_35;
 		}
 	}
 	//
@@ -367,6 +367,7 @@ public class mikata_mihon : MonoBehaviour {
 		}
 	
 		tama_kari_control_sc=tama_kari_ob.GetComponent<tama_mihon>();
+		tama_kari_control_sc.tama_iryoku=iryoku;
 		// Only homing bullets (yuudou 1) receive the unit's speed on their control script.
 		if(yuudou==1){
 			tama_kari_control_sc.speed=tama_speed;

@@ -34,6 +34,10 @@ public class @remove : MonoBehaviour {
 	}
 	void Update () {
 		//タイマー
+		// The count starts again while the tool is parked, so it stays ten frames after each move.
+		if(this_tr.position.y==-100){
+			count=0;
+		}
 		count++;
 		if(count>10){
 			// Returning to y -100 keeps the tool active only for a moment after each placement.

@@ -175,7 +175,9 @@ public class tama_control : MonoBehaviour
 
 	void explode2(){
 		//bom17
-		audio2_as.PlayOneShot(Findgameobject.bom17_cC);
+		if (silent == false) {
+			audio2_as.PlayOneShot(Findgameobject.bom17_cC);
+		}
 		
 		Explosion04b_kari_ob = (GameObject)Instantiate (Findgameobject.Explosion04b2_ob,this_tr.position,Quaternion.identity);
 		Explosion04_kari_sc = Explosion04b_kari_ob.GetComponent<easy_control>();

@@ -116,7 +116,7 @@ public class tama_mihon : MonoBehaviour {
 					// Velocity is cleared first so each correction fully replaces the old heading
 					// instead of adding to it.
 					this_ri.velocity=Vector3.zero;
-					this_ri.AddForce(yuudougo_speed*nerai_vec, ForceMode.Acceleration);
+					this_ri.AddForce(yuudougo_speed*nerai_vec, ForceMode.VelocityChange);
 					yuudou_count=0;
 					
 					// With this flag set, homing stops after the first correction.

@@ -128,6 +128,11 @@ namespace Tests
 			Stand(play, "d", 19, 1, 3);
 			play.Run("click kabe_1\nlmb");
 			Assert.Equal((3, 780), (Named("kabe(Clone)").Length, static_number.sikin));
+
+			play.Run("key Alpha3");
+			Stand(play, "w", 8, 1, 3);
+			play.Run("lmb");
+			Assert.Equal((1, 770), (Cells[8, 1, 4], static_number.sikin));
 		}
 
 		[Fact]
@@ -157,8 +162,9 @@ namespace Tests
 			using Play play = Play.Battle(-1);
 			play.Run("click tama_ichiran_hyouji\nclick one_way\nlmb\nframes 30\nlmb\nframes 30");
 			Assert.Equal((1, 9900), (Named("mikata(Clone)").Length, static_number.sikin));
+			int bars = Named("HP_kuro(Clone)").Length;
 			play.Run("click kabe_ichiran_hyouji\nclick kabe_1\nlmb\nframes 1");
-			Assert.Equal((0, 0), (Named("kabe(Clone)").Length, Cells[4, 1, 3]));
+			Assert.Equal((0, 0, bars), (Named("kabe(Clone)").Length, Cells[4, 1, 3], Named("HP_kuro(Clone)").Length));
 			Stand(play, "d", 3, 1, 3);
 			play.Run("lmb\nframes 1");
 			Assert.Equal((1, 1), (Named("kabe(Clone)").Length, Cells[4, 1, 3]));

@@ -27,9 +27,9 @@ namespace Tests
 			Text serihu = Play.Get<Text>("serihu");
 			Assert.StartsWith("あれ", serihu.text);
 			Assert.Equal(0, Y("kaiwa"));
-			play.Run("lmb\nhold mouse0 30");
+			play.Run("lmb\nframes 1\nhold mouse0 30");
 			Assert.StartsWith("え？", serihu.text);
-			play.Run(string.Concat(Enumerable.Repeat("lmb\n", 11)) + "frames 1");
+			play.Run(string.Concat(Enumerable.Repeat("lmb\nframes 1\n", 11)));
 			Assert.Equal((-1000f, 0f), (Y("kaiwa"), Y("intermission")));
 			Assert.StartsWith("ただ真っ直ぐに", Play.Get<Text>("setumei").text);
 			Assert.Equal(1, Play.Get<mikata_mihon>("mikata(Clone)").mikata_shurui);
@@ -69,8 +69,8 @@ namespace Tests
 				Assert.Contains("コスト", Play.Get<Text>("setumei").text);
 				GameObject unit = Play.Find("mikata(Clone)");
 				Assert.Equal(type <= 5 ? new[] { "one_way", "three_way", "five_way", "nine_way", "rensha" }[type - 1] : "mat" + type, unit.renderer.material.name);
-				string[] bullets = Engine.Objects.Where(o => o.name == "mikata_tama(Clone)").Select(o => o.renderer.material?.name).ToArray();
-				if (type / 10 != 2) Assert.Contains("tama_" + (type < 34 ? type : 33), bullets);
+				string[] bullets = Engine.Objects.Where(o => o.name == "mikata_tama(Clone)").Select(o => o.renderer.material?.name + " " + o.GetComponent<tama_mihon>().tama_iryoku).ToArray();
+				if (type / 10 != 2) Assert.Contains("tama_" + type + " " + unit.GetComponent<mikata_mihon>().iryoku, bullets);
 				else if (type > 21) Assert.Equal(unit.transform.position, Play.Find(new[] { "tate", "kekkai", "hansha", "kaihuku" }[type - 22] + "(Clone)").transform.position);
 			}
 		}

@@ -74,6 +74,8 @@ namespace Tests
 			(static_number.shouri, static_number.stage, static_number.level) = (1, 100, 50);
 			play.Run("frames 2");
 			Assert.Equal("alice@42|37\n", client.GetStringAsync(Url + "pipe/").Result);
+			Assert.Null(Play.Find("nettoni"));
+			Assert.Equal(new[] { "0 1 alice 37" }, Rows());
 		}
 
 		[Fact]
