@@ -161,7 +161,7 @@ public class intermission_control : MonoBehaviour
 				loading_ob=GameObject.Find("loading");
 		loading_retr=loading_ob.GetComponent<RectTransform>();
 
-		level_txt_txt.text="Level:"+level_infi.text.ToString();
+		level_txt_txt.text="Level:"+level_infi.text;
 
 		stage1c_ob=GameObject.Find("stage1c");
 		stage2c_ob=GameObject.Find("stage2c");
@@ -644,7 +644,7 @@ public class intermission_control : MonoBehaviour
 				level_infi.text="1";
 			}
 		}
-		level_txt_txt.text="Level:"+level_infi.text.ToString();
+		level_txt_txt.text="Level:"+level_infi.text;
 	}
 
 	IEnumerator uploadhighscore2(string username, int score){

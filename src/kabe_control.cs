@@ -47,7 +47,7 @@ public class kabe_control : MonoBehaviour {
 		this_ob=gameObject;
 		this_tr=transform;
 
-		HP_bar_ob=(GameObject)Object.Instantiate(Findgameobject.HP_bar_ob) as GameObject;
+		HP_bar_ob=(GameObject)Object.Instantiate(Findgameobject.HP_bar_ob);
 		HP_bar_tr=HP_bar_ob.transform;
 		HP_bar_tr.SetParent(Findgameobject.HP_folder_tr);
 		HP_bar_retr=HP_bar_ob.GetComponent<RectTransform>();
