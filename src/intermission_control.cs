@@ -683,19 +683,19 @@ public class intermission_control : MonoBehaviour
 			// and the second the score, which is why each row is matched against the player's name
 			// joined to their id.
 			string[] gyou=loaddata.Split(new char[]{'\n'},System.StringSplitOptions.RemoveEmptyEntries);
-			for(int aaa=0;aaa<gyou.Length;aaa++){
-				string[] retu=gyou[aaa].Split(new char[]{'|'},System.StringSplitOptions.RemoveEmptyEntries);
+			for(int i=0;i<gyou.Length;i++){
+				string[] retu=gyou[i].Split(new char[]{'|'},System.StringSplitOptions.RemoveEmptyEntries);
 				// Rows 0 to 9 fill the top-ten list, 40 units apart downward from the folder's
 				// origin, so row 9 sits at y = -360.
-				if(aaa<10){
+				if(i<10){
 					GameObject text_number=Instantiate(text_ob) as GameObject;
 					text_number.transform.SetParent(text_folder_tr);
 					RectTransform text_number_retr=text_number.GetComponent<RectTransform>();
 					text_number_retr.localScale=new Vector3(1f,1f,1f);
 					text_number_retr.localRotation=Quaternion.identity;
-					text_number_retr.localPosition=new Vector3(0,0-aaa*40,0);
+					text_number_retr.localPosition=new Vector3(0,0-i*40,0);
 					Text text_number_txt=text_number.GetComponent<Text>();
-					text_number_txt.text=(aaa+1).ToString();
+					text_number_txt.text=(i+1).ToString();
 					if(retu[0]==static_number.name+"@"+static_number.id){
 						text_number_txt.color=Color.red;
 					}
@@ -705,12 +705,12 @@ public class intermission_control : MonoBehaviour
 					RectTransform text_kari_retr=text_kari.GetComponent<RectTransform>();
 					text_kari_retr.localScale=new Vector3(1f,1f,1f);
 					text_kari_retr.localRotation=Quaternion.identity;
-					text_kari_retr.localPosition=new Vector3(100,0-aaa*40,0);
+					text_kari_retr.localPosition=new Vector3(100,0-i*40,0);
 					Text text_kari_txt=text_kari.GetComponent<Text>();
 					// Only the part before the first '@' is shown, which hides the id that was
 					// appended to the name on upload.
-					string[] ttt2=retu[0].Split(new char[]{'@'},System.StringSplitOptions.RemoveEmptyEntries);
-					text_kari_txt.text=ttt2[0];
+					string[] namae_id=retu[0].Split(new char[]{'@'},System.StringSplitOptions.RemoveEmptyEntries);
+					text_kari_txt.text=namae_id[0];
 					if(retu[0]==static_number.name+"@"+static_number.id){
 						text_kari_txt.color=Color.red;
 					}
@@ -721,14 +721,14 @@ public class intermission_control : MonoBehaviour
 					RectTransform text_score_retr=text_score.GetComponent<RectTransform>();
 					text_score_retr.localScale=new Vector3(1f,1f,1f);
 					text_score_retr.localRotation=Quaternion.identity;
-					text_score_retr.localPosition=new Vector3(500,0-aaa*40,0);
+					text_score_retr.localPosition=new Vector3(500,0-i*40,0);
 					Text text_score_txt=text_score.GetComponent<Text>();
 					text_score_txt.text=retu[1];
 					if(retu[0]==static_number.name+"@"+static_number.id){
 						text_score_txt.color=Color.red;
 					}	
 				}
-				else if(10<=aaa && aaa<gyou.Length-1){
+				else if(10<=i && i<gyou.Length-1){
 					if(retu[0]==static_number.name+"@"+static_number.id){
 
 					GameObject text_number=Instantiate(text_ob) as GameObject;
@@ -738,7 +738,7 @@ public class intermission_control : MonoBehaviour
 					text_number_retr.localRotation=Quaternion.identity;
 					text_number_retr.localPosition=new Vector3(0,-440,0);
 					Text text_number_txt=text_number.GetComponent<Text>();
-					text_number_txt.text=(aaa+1).ToString();
+					text_number_txt.text=(i+1).ToString();
 					text_number_txt.color=Color.red;
 
 					GameObject text_kari=Instantiate(text_ob) as GameObject;
@@ -748,8 +748,8 @@ public class intermission_control : MonoBehaviour
 					text_kari_retr.localRotation=Quaternion.identity;
 					text_kari_retr.localPosition=new Vector3(100,-440,0);
 					Text text_kari_txt=text_kari.GetComponent<Text>();
-					string[] ttt2=retu[0].Split(new char[]{'@'},System.StringSplitOptions.RemoveEmptyEntries);
-					text_kari_txt.text=ttt2[0];
+					string[] namae_id=retu[0].Split(new char[]{'@'},System.StringSplitOptions.RemoveEmptyEntries);
+					text_kari_txt.text=namae_id[0];
 					text_kari_txt.color=Color.red;
 					
 
@@ -764,7 +764,7 @@ public class intermission_control : MonoBehaviour
 					text_score_txt.color=Color.red;
 					}
 				}
-				else if(aaa==gyou.Length-1){
+				else if(i==gyou.Length-1){
 					GameObject text_number=Instantiate(text_ob) as GameObject;
 					text_number.transform.SetParent(text_folder_tr);
 					RectTransform text_number_retr=text_number.GetComponent<RectTransform>();
@@ -772,7 +772,7 @@ public class intermission_control : MonoBehaviour
 					text_number_retr.localRotation=Quaternion.identity;
 					text_number_retr.localPosition=new Vector3(0,-500,0);
 					Text text_number_txt=text_number.GetComponent<Text>();
-					text_number_txt.text=(aaa+1).ToString();
+					text_number_txt.text=(i+1).ToString();
 					if(retu[0]==static_number.name+"@"+static_number.id){
 						text_number_txt.color=Color.red;
 					}
@@ -784,8 +784,8 @@ public class intermission_control : MonoBehaviour
 					text_kari_retr.localRotation=Quaternion.identity;
 					text_kari_retr.localPosition=new Vector3(100,-500,0);
 					Text text_kari_txt=text_kari.GetComponent<Text>();
-					string[] ttt2=retu[0].Split(new char[]{'@'},System.StringSplitOptions.RemoveEmptyEntries);
-					text_kari_txt.text=ttt2[0];
+					string[] namae_id=retu[0].Split(new char[]{'@'},System.StringSplitOptions.RemoveEmptyEntries);
+					text_kari_txt.text=namae_id[0];
 					if(retu[0]==static_number.name+"@"+static_number.id){
 						text_kari_txt.color=Color.red;
 					}

@@ -164,8 +164,8 @@ public class mikata_control : MonoBehaviour {
 			tate_moto_ob = GameObject.Find ("kaihuku");
 			tate_ob = Instantiate (tate_moto_ob, new Vector3 (0, -1000, 0), Quaternion.identity) as GameObject;
 			// The healing field is started as soon as it is spawned.
-			kaihuku_control kk = tate_ob.GetComponent<kaihuku_control>();
-			kk.kaisi_flag = true;
+			kaihuku_control kaihuku1_sc = tate_ob.GetComponent<kaihuku_control>();
+			kaihuku1_sc.kaisi_flag = true;
 			tate_tr = tate_ob.transform;
 		} else if (mikata_shurui == 31) {
 			this_ob.renderer.material = mat31;
@@ -435,29 +435,29 @@ public class mikata_control : MonoBehaviour {
 		
 		//***　攻撃の種類　***	のうち 放射状 3 wayshot
 		if (mikata_shurui == 2 && kougeki_count > kougeki_delay) {			
-			for (int a=-1; a<2; a++) {
+			for (int i=-1; i<2; i++) {
 				// This gives three shots at -10°, 0° and 10°.
-				tama_sakusei (10 * a, 0, 0, 0, 0, 0, 0, 0);
+				tama_sakusei (10 * i, 0, 0, 0, 0, 0, 0, 0);
 			}
 			kougeki_count = 0;
 		}
 		
 		//***　攻撃の種類　***	のうち 放射状 5 wayshot
 		if (mikata_shurui == 3 && kougeki_count > kougeki_delay) {			
-			for (int b=-2; b<3; b++) {
+			for (int i=-2; i<3; i++) {
 				// This gives five shots from -12° to 12° in steps of 6°.
-				tama_sakusei (6 * b, 0, 0, 0, 0, 0, 0, 0);
+				tama_sakusei (6 * i, 0, 0, 0, 0, 0, 0, 0);
 			}
 			kougeki_count = 0;
 		}
 		
 		//***　攻撃の種類　***	のうち 多次元な放射状 9 wayshot
 		if (mikata_shurui == 4 && kougeki_count > kougeki_delay) {			
-			for (int c=-1; c<2; c++) {
-				for (int d=-1; d<2; d++) {
+			for (int i=-1; i<2; i++) {
+				for (int i2=-1; i2<2; i2++) {
 					// This is a 3×3 grid, with -10°, 0° and 10° on both the horizontal and
 					// vertical angles.
-					tama_sakusei (10 * c, 10 * d, 0, 0, 0, 0, 0, 0);
+					tama_sakusei (10 * i, 10 * i2, 0, 0, 0, 0, 0, 0);
 				}
 			}
 			kougeki_count = 0;
@@ -491,20 +491,20 @@ public class mikata_control : MonoBehaviour {
 		
 		//***　攻撃の種類　***	のうち 追尾放射性 3 wayshot
 		if (mikata_shurui == 14 && kougeki_count > kougeki_delay) {			
-			for (int g=-1; g<2; g++) {
+			for (int i=-1; i<2; i++) {
 				// The three homing shots leave at -45°, 0° and 45° and wait 60 before turning.
 				// After homing, their speed is 8.
-				tama_sakusei (45 * g, 0, 0, 0, 1, 60, 0, 8);
+				tama_sakusei (45 * i, 0, 0, 0, 1, 60, 0, 8);
 			}
 			kougeki_count = 0;
 		}
 		
 		//***　攻撃の種類　***	のうち 追尾放射性 5 wayshot
 		if (mikata_shurui == 15 && kougeki_count > kougeki_delay) {			
-			for (int h=-2; h<3; h++) {
+			for (int i=-2; i<3; i++) {
 				// The five shots fan out from -40° to 40° at 80° elevation. They wait 40, set the
 				// stop flag, and reach speed 30 after homing.
-				tama_sakusei (20 * h, 80, 0, 0, 1, 40, 1, 30);
+				tama_sakusei (20 * i, 80, 0, 0, 1, 40, 1, 30);
 			}
 			kougeki_count = 0;
 		}
@@ -552,7 +552,7 @@ public class mikata_control : MonoBehaviour {
 		}		
 		
 		if (mikata_shurui == 34 && kougeki_count > kougeki_delay) {
-			for (int v=0; v<3; v++) {
+			for (int i=0; i<3; i++) {
 				tama_sakusei2 ();
 				// Each of the three lobs gets its own horizontal spread of ±10°.
 				tama_kakudo = Random.Range (-10.0f, 10.0f);
@@ -564,7 +564,7 @@ public class mikata_control : MonoBehaviour {
 				tama_kari_ri.useGravity = true;
 				tama_kari_control_sc.bakuha = true;
 				// Only the first of the three lobs is left without the silent flag.
-				if (v > 0) {
+				if (i > 0) {
 					tama_kari_control_sc.silent = true;
 				}
 				
