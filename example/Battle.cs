@@ -14,7 +14,7 @@ namespace Example
 		{
 			// The removal tool, parked below the field until a right click moves it onto a cell.
 			GameObject remover = Thing("remove_target", "Untagged", 0, -100, 0);
-			remover.AddComponent<@remove>();
+			remover.AddComponent<remove>();
 			Body(remover, false);
 			Box(remover, true, 0.5f);
 			GameObject camera = Thing("camera", "Untagged", 10, 12, -15);

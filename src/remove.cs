@@ -4,7 +4,7 @@ using UnityEngine;
 /// Removal tool: it sits out of play below the stage and is snapped back there ten frames after
 /// being moved, clearing any wall or unit it touches.
 /// </summary>
-public class @remove : MonoBehaviour {
+public class remove : MonoBehaviour {
 
 	//
 	GameObject aite_ob;
